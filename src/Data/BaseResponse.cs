@@ -1,0 +1,33 @@
+namespace AlneTro.Data
+{
+    /// <summary>
+    /// Common gateway reply fields read by MakeResponse for every trade type.
+    /// </summary>
+    public class BaseResponse
+    {
+        /// <summary>
+        /// 底层平台返回码，与http状态码一致
+        /// </summary>
+        public int return_code;
+        public string return_msg;
+        private string error_code;
+        private string error_msg;
+        public string sign;
+
+        /// <summary>
+        /// Reply subclasses with their own Error_code hide these members; MakeResponse reads
+        /// through BaseResponse, so it sees these.
+        /// </summary>
+        public string Error_code
+        {
+            get { return error_code; }
+            set { error_code = value; }
+        }
+
+        public string Error_msg
+        {
+            get { return error_msg; }
+            set { error_msg = value; }
+        }
+    }
+}

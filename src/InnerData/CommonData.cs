@@ -1,0 +1,40 @@
+using AlneTro.Data;
+using CommonService;
+using AlneTro.Bussiness;
+
+namespace AlneTro.InnerData
+{
+    /// <summary>
+    /// Trade type names and channel type mapping shared by request building and response mapping.
+    /// </summary>
+    public class CommonData
+    {
+        //交易类型
+        public const string TRADETYPE_SALE = "SALE";
+        public const string TRADETYPE_QUERY = "SALEQUERY";
+        public const string TRADETYPE_REFUND = "REFUND";
+        public const string TRADETYPE_REFUNDQUERY = "REFUNDQUERY";
+
+        /// <summary>
+        /// Unlisted channel types, including the one used for UNIONQR replies in PosProc, map to an
+        /// empty string.
+        /// </summary>
+        public static string GetChannelType(ChannelType channelType)
+        {
+            switch (channelType)
+            {
+                case ChannelType.CT_BANK:
+                    return "BANK";
+                case ChannelType.CT_WX:
+                    return "WECHAT";
+                case ChannelType.CT_ZFB:
+                    return "ALIPAY";
+                case ChannelType.CT_OTHERS:
+                    return "OTHER";
+                default:
+                    return "";
+            }
+            
+        }
+    }
+}
