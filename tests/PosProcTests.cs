@@ -44,7 +44,7 @@ namespace AlneTro.Tests
 
         [Theory]
         [InlineData("134567890123456789", "WECHAT")]
-        [InlineData("284567890123456789", "ALIPAY")]
+        [InlineData("624567890123456789", "YLEWM")]
         public void SaleSucceedsAndIsRecorded(string buyerCode, string channelType)
         {
             string no = NewNo();
@@ -99,6 +99,31 @@ namespace AlneTro.Tests
             Assert.Equal(sale.TransactionId, res.TransactionId);
             Assert.Equal("500", res.ActTotalFee);
             Assert.Equal("ALIPAY", res.ChannelType);
+        }
+
+        [Fact]
+        public void RefundQueryFindsTheRefund()
+        {
+            string no = NewNo();
+            Sale(no, "134567890123456789");
+            General(new { InterfaceId = GatewayFixture.Good, TradeType = "REFUND", Sktno = "01", Jlbh = "1003", OutTradeNo = NewNo(), RefundNo = no, TotalFee = "200" }, out R_Innner_Resp refund, out _);
+
+            Assert.True(General(new { InterfaceId = GatewayFixture.Good, TradeType = "REFUNDQUERY", Sktno = "01", Jlbh = "1004", RefundNo = refund.OutTradeNo, TotalFee = "200" }, out R_Innner_Resp res, out MsgInfo msg), msg?.ToString());
+
+            Assert.Equal("1", res.Status);
+            Assert.Equal(refund.OutTradeNo, res.OutTradeNo);
+            Assert.Equal(refund.TransactionId, res.TransactionId);
+            Assert.Equal("WECHAT", res.ChannelType);
+        }
+
+        [Fact]
+        public void RefundOfUnknownSaleFails()
+        {
+            Assert.True(General(new { InterfaceId = GatewayFixture.Good, TradeType = "REFUND", Sktno = "01", Jlbh = "1003", OutTradeNo = NewNo(), RefundNo = NewNo(), TotalFee = "500" }, out R_Innner_Resp res, out _));
+
+            Assert.Equal("0", res.Status);
+            Assert.Equal("TRADE_NOT_EXIST", res.ReturnCode);
+            Assert.Equal("原交易不存在", res.ReturnMsg);
         }
 
         [Theory]

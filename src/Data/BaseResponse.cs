@@ -15,8 +15,7 @@ namespace AlneTro.Data
         public string sign;
 
         /// <summary>
-        /// Reply subclasses with their own Error_code hide these members; MakeResponse reads
-        /// through BaseResponse, so it sees these.
+        /// The gateway's error code and message of a failed trade, for every reply type.
         /// </summary>
         public string Error_code
         {

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace AlneTro.Data
 {
     /// <summary>
@@ -10,22 +12,21 @@ namespace AlneTro.Data
 
         private string channel_trade_no;//渠道交易号，退款为微信，支付宝流水号等
 
-        /// <summary>
-        /// No JsonProperty names here, so serialized names follow the property names unless the
-        /// serializer is configured otherwise.
-        /// </summary>
+        [JsonProperty(PropertyName = "out_refund_no")]
         public string Out_refund_no
         {
             get { return out_refund_no; }
             set { out_refund_no = value; }
         }
 
+        [JsonProperty(PropertyName = "refund_no")]
         public string Refund_no
         {
             get { return refund_no; }
             set { refund_no = value; }
         }
 
+        [JsonProperty(PropertyName = "channel_trade_no")]
         public string Channel_trade_no
         {
             get { return channel_trade_no; }

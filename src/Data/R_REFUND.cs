@@ -12,12 +12,6 @@ namespace AlneTro.Data
         private string trade_type;//交易类型：聚合支付交易类型wxp微信，ali支付宝
         private int refund_status;//退款状态： 2退款中，3退款中，4退款成功
         /// <summary>
-        /// These hide the BaseResponse error members; MakeResponse reads the base ones, so values
-        /// deserialized here are not passed on.
-        /// </summary>
-        private string error_code;//退款渠道错误码
-        private string error_msg;//退款失败原因
-        /// <summary>
         /// Yuan with two decimals, unlike the fen amounts from the till.
         /// </summary>
         private string total_amount;//原交易总金额，单位：元，保留两位小数
@@ -50,20 +44,6 @@ namespace AlneTro.Data
         {
             get { return refund_status; }
             set { refund_status = value; }
-        }
-        
-        [JsonProperty(PropertyName = "error_code")]
-        public string Error_code
-        {
-            get { return error_code; }
-            set { error_code = value; }
-        }
-        
-        [JsonProperty(PropertyName = "error_msg")]
-        public string Error_msg
-        {
-            get { return error_msg; }
-            set { error_msg = value; }
         }
 
         [JsonProperty(PropertyName = "total_amount")]

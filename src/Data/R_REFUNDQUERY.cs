@@ -63,24 +63,6 @@ namespace AlneTro.Data
             get { return refund_status; }
             set { refund_status = value; }
         }
-        private string error_code;
-        /// <summary>
-        /// 错误码  
-        /// </summary>
-        public string Error_code
-        {
-            get { return error_code; }
-            set { error_code = value; }
-        }
-        private string error_msg;
-        /// <summary>
-        /// 错误信息
-        /// </summary>
-        public string Error_msg
-        {
-            get { return error_msg; }
-            set { error_msg = value; }
-        }
 
         /// <summary>
         /// Amounts are kept as the strings the gateway sent and are never parsed here.

@@ -16,8 +16,7 @@ namespace AlneTro.InnerData
         public const string TRADETYPE_REFUNDQUERY = "REFUNDQUERY";
 
         /// <summary>
-        /// Unlisted channel types, including the one used for UNIONQR replies in PosProc, map to an
-        /// empty string.
+        /// Unlisted channel types map to an empty string.
         /// </summary>
         public static string GetChannelType(ChannelType channelType)
         {
@@ -29,6 +28,8 @@ namespace AlneTro.InnerData
                     return "WECHAT";
                 case ChannelType.CT_ZFB:
                     return "ALIPAY";
+                case ChannelType.CT_YLEWM:
+                    return "YLEWM";
                 case ChannelType.CT_OTHERS:
                     return "OTHER";
                 default:

@@ -46,8 +46,6 @@ namespace AlneTro.Proc
                 return false;
             }
 
-            // Only sale, sale query and refund are dispatched here; a REFUNDQUERY trade type falls
-            // to the default and is rejected.
             switch (TradeType)
             {
                 case CommonData.TRADETYPE_SALE:
@@ -56,6 +54,8 @@ namespace AlneTro.Proc
                     return Func_QUERY(innerObj, out resObj, out msgInfo);
                 case CommonData.TRADETYPE_REFUND:
                     return Func_REFUND(innerObj, out resObj, out msgInfo);
+                case CommonData.TRADETYPE_REFUNDQUERY:
+                    return Func_REFUNDQUERY(innerObj, out resObj, out msgInfo);
                 default:
                     msgInfo = ErrorMsg.E2001("不支持此交易类型");
                     return false;
@@ -146,8 +146,7 @@ namespace AlneTro.Proc
         }
 
         /// <summary>
-        /// Refund query: same flow, reachable only by calling it directly since General does not
-        /// dispatch to it.
+        /// Refund query: same flow as sale, using the gateway refund query message.
         /// </summary>
         public static bool Func_REFUNDQUERY(P_Innner_Request innerReqObj, out object resObj, out MsgInfo msgInfo)
         {
