@@ -3,8 +3,8 @@
 # creates the role and database of the default connection string, and loads db/schema.sql. Safe to run twice.
 set -euo pipefail
 cd "$(dirname "$0")"
-if ! command -v pg_ctlcluster >/dev/null; then
-    apt-get update && apt-get install -y postgresql
+if ! ls /usr/lib/postgresql/*/bin/postgres >/dev/null 2>&1; then
+    apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y postgresql
 fi
 ver=$(ls /usr/lib/postgresql | sort -V | tail -n 1)
 [ -d "/etc/postgresql/$ver/main" ] || pg_createcluster "$ver" main
