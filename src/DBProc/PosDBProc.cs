@@ -65,7 +65,7 @@ namespace AlneTro.DBProc
             msgInfo = null;
 
             //拼凑交易流水
-            string orderno = sktno + jlbh.PadRight(7, '0') + DateTime.Now.ToString("hhmmss");
+            string orderno = sktno + jlbh.PadLeft(7, '0') + DateTime.Now.ToString("HHmmss");
             P_PosO2OPay reqObj = new P_PosO2OPay();
             reqObj.Orderno = orderno;
             reqObj.PayCode = payCode;
