@@ -1,5 +1,3 @@
-using CommonService.PubData;
-
 namespace AlneTro.Data
 {
     /// <summary>

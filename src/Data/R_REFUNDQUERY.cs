@@ -1,6 +1,3 @@
-using CommonService.PubData;
-using AlneTro.InnerData;
-
 namespace AlneTro.Data
 {
     /// <summary>

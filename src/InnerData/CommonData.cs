@@ -1,7 +1,3 @@
-using AlneTro.Data;
-using CommonService;
-using AlneTro.Bussiness;
-
 namespace AlneTro.InnerData
 {
     /// <summary>

@@ -5,10 +5,7 @@ using AlneTro.Bussiness;
 using CommonService.Utils.Common;
 using CommonService;
 using AlneTro.DBProc;
-using CommonService.Utils.Db;
 using AlneTro.Data;
-using System.Security.Cryptography.X509Certificates;
-using AlneTro.Utils;
 
 namespace AlneTro.Proc
 {
@@ -34,7 +31,7 @@ namespace AlneTro.Proc
                 // only a conversion exception is reported as bad input.
                 innerObj = JsonHelper.FromJson<P_Innner_Request>(JsonHelper.ToJson(reqObj));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 msgInfo = ErrorMsg.E2001("入参转化失败");
                 return false;
