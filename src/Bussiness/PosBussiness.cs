@@ -24,7 +24,7 @@ namespace AlneTro.Bussiness
             msg = null;
             string error_msg = string.Empty;
             res = null;
-            AlneTro.Data.InterfaceParam item = null;
+            InterfaceParam item = null;
             bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
             if (!trueOrFalse)
             {
@@ -99,7 +99,7 @@ namespace AlneTro.Bussiness
             msg = null;
             string error_msg = string.Empty;
             res = null;
-            AlneTro.Data.InterfaceParam item = null;
+            InterfaceParam item = null;
             bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
             if (!trueOrFalse)
             {
@@ -159,7 +159,7 @@ namespace AlneTro.Bussiness
             msg = null;
             string error_msg = string.Empty;
             res = null;
-            AlneTro.Data.InterfaceParam item = null;
+            InterfaceParam item = null;
             bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
             if (!trueOrFalse)
             {
@@ -225,7 +225,7 @@ namespace AlneTro.Bussiness
             msg = null;
             string error_msg = string.Empty;
             res = null;
-            AlneTro.Data.InterfaceParam item = null;
+            InterfaceParam item = null;
             bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
             if (!trueOrFalse)
             {

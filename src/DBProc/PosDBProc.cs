@@ -28,7 +28,7 @@ namespace AlneTro.DBProc
                 object param = new object();
                 strSql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2 from POS_INTERFACE WHERE ID= :ID ");
                 param = new { ID = _interfaceid };
-                DataTable dt = CommonService.Utils.Db.DbHelper.SelectAll(strSql.ToString(), param);
+                DataTable dt = DbHelper.SelectAll(strSql.ToString(), param);
                 // Only the first matching row is used; no row returns false with a message.
                 if (dt != null && dt.Rows.Count > 0)
                 {
