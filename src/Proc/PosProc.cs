@@ -68,22 +68,20 @@ namespace AlneTro.Proc
             resObj = null;
             msgInfo = null;
             //组成请求报文
-            P_MICROPAY reqObj = new P_MICROPAY();
             object tempObj = null;
             // The return value and msgInfo of MakeRequest are overwritten by the next call, so
             // request-building problems surface only as later exceptions.
             MakeRequest(innerReqObj, out tempObj, out msgInfo);
-            reqObj = (P_MICROPAY)tempObj;
+            P_MICROPAY reqObj = (P_MICROPAY)tempObj;
 
-            bool blnRes = false;
-            R_MICROPAY result = new R_MICROPAY();
+            R_MICROPAY result;
             // blnRes reports whether the gateway call itself worked; the trade outcome is in the
             // mapped Status, not in this return value.
-            blnRes = PosBussiness.MicroPay(reqObj, out result, out msgInfo);
+            bool blnRes = PosBussiness.MicroPay(reqObj, out result, out msgInfo);
 
             if (blnRes)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
+                R_Innner_Resp _Innner_Resp;
                 MakeResponse(innerReqObj, result, out _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
@@ -98,18 +96,16 @@ namespace AlneTro.Proc
             resObj = null;
             msgInfo = null;
             //组成请求报文
-            P_QUERY reqObj = new P_QUERY();
             object tempObj = null;
             MakeRequest(innerReqObj, out tempObj, out msgInfo);
-            reqObj = (P_QUERY)tempObj;
+            P_QUERY reqObj = (P_QUERY)tempObj;
 
-            bool blnRes = false;
-            R_QUERY result = new R_QUERY();
-            blnRes = PosBussiness.Query(reqObj, out result, out msgInfo);
+            R_QUERY result;
+            bool blnRes = PosBussiness.Query(reqObj, out result, out msgInfo);
 
             if (blnRes)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
+                R_Innner_Resp _Innner_Resp;
                 MakeResponse(innerReqObj, result, out _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
@@ -124,18 +120,16 @@ namespace AlneTro.Proc
             resObj = null;
             msgInfo = null;
             //组成请求报文
-            P_REFUND reqObj = new P_REFUND();
             object tempObj = null;
             MakeRequest(innerReqObj, out tempObj, out msgInfo);
-            reqObj = (P_REFUND)tempObj;
+            P_REFUND reqObj = (P_REFUND)tempObj;
 
-            bool blnRes = false;
-            R_REFUND result = new R_REFUND();
-            blnRes = PosBussiness.Refund(reqObj, out result, out msgInfo);
+            R_REFUND result;
+            bool blnRes = PosBussiness.Refund(reqObj, out result, out msgInfo);
 
             if (blnRes)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
+                R_Innner_Resp _Innner_Resp;
                 MakeResponse(innerReqObj, result, out _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
@@ -150,18 +144,16 @@ namespace AlneTro.Proc
             resObj = null;
             msgInfo = null;
             //组成请求报文
-            P_REFUNDQUERY reqObj = new P_REFUNDQUERY();
             object tempObj = null;
             MakeRequest(innerReqObj, out tempObj, out msgInfo);
-            reqObj = (P_REFUNDQUERY)tempObj;
+            P_REFUNDQUERY reqObj = (P_REFUNDQUERY)tempObj;
 
-            bool blnRes = false;
-            R_REFUNDQUERY result = new R_REFUNDQUERY();
-            blnRes = PosBussiness.RefundQuery(reqObj, out result, out msgInfo);
+            R_REFUNDQUERY result;
+            bool blnRes = PosBussiness.RefundQuery(reqObj, out result, out msgInfo);
 
             if (blnRes)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
+                R_Innner_Resp _Innner_Resp;
                 MakeResponse(innerReqObj, result, out _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
