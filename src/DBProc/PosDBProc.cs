@@ -25,9 +25,8 @@ namespace AlneTro.DBProc
             StringBuilder strSql = new StringBuilder();
             try
             {
-                object param = new object();
                 strSql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2 from POS_INTERFACE WHERE ID= :ID ");
-                param = new { ID = _interfaceid };
+                object param = new { ID = _interfaceid };
                 DataTable dt = DbHelper.SelectAll(strSql.ToString(), param);
                 // Only the first matching row is used; no row returns false with a message.
                 if (dt != null && dt.Rows.Count > 0)
@@ -70,7 +69,7 @@ namespace AlneTro.DBProc
             reqObj.Orderno = orderno;
             reqObj.PayCode = payCode;
             reqObj.PosId = sktno;
-            reqObj.ReceiptNo = jlbh.ToString();
+            reqObj.ReceiptNo = jlbh;
             reqObj.AppType = tradeType;
             // The channel name is stored in the BuyerCode field of the record.
             reqObj.BuyerCode = channelType;
