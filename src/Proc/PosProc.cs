@@ -227,7 +227,7 @@ namespace AlneTro.Proc
             // with the gateway's own code and message.
             if (baseRes.return_code != 10000)//交易异常，出现系统错误
             {
-                _Innner_Resp.Status = (0).ToString();//交易状态
+                _Innner_Resp.Status = "0";//交易状态
                 _Innner_Resp.ReturnCode = baseRes.return_code.ToString();
                 _Innner_Resp.ReturnMsg = baseRes.return_msg;
             }
@@ -259,13 +259,13 @@ namespace AlneTro.Proc
                 // comments; a status other than 1, 2 or 3 leaves Status null.
                 if (_status == 3)//交易关闭成功，退款状态不应该有这个返回
                 {
-                    _Innner_Resp.Status = (2).ToString();//交易状态
+                    _Innner_Resp.Status = "2";//交易状态
                     _Innner_Resp.ReturnCode = baseRes.return_code.ToString();
                     _Innner_Resp.ReturnMsg = baseRes.return_msg;
                 }
                 else if (_status == 2)//交易失败
                 {
-                    _Innner_Resp.Status = (0).ToString();//交易状态
+                    _Innner_Resp.Status = "0";//交易状态
                     // On a failed trade the gateway's error code and message are passed on instead
                     // of the return code.
                     _Innner_Resp.ReturnCode = baseRes.Error_code.ToString();
@@ -275,7 +275,7 @@ namespace AlneTro.Proc
                 {
                     _Innner_Resp.ReturnCode = baseRes.return_code.ToString();
                     _Innner_Resp.ReturnMsg = baseRes.return_msg;
-                    _Innner_Resp.Status = (1).ToString();//交易状态
+                    _Innner_Resp.Status = "1";//交易状态
 
                     string payType = "";
                     switch (tradeType)
