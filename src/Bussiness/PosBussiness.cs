@@ -25,8 +25,8 @@ namespace AlneTro.Bussiness
             string error_msg = string.Empty;
             res = null;
             InterfaceParam item = null;
-            bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
-            if (!trueOrFalse)
+            bool blnRes = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
+            if (!blnRes)
             {
                 msg = ErrorMsg.E2002(error_msg);
                 return false;
@@ -72,7 +72,7 @@ namespace AlneTro.Bussiness
             // to the user.
             if (NetUtils.PostTrans_Json(url, message, ref result))
             {
-                trueOrFalse = true;
+                blnRes = true;
                 // True means only that the call went through; whether the payment succeeded must
                 // be read from the fields of res.
                 res = JsonHelper.FromJson<R_MICROPAY>(result);
@@ -82,7 +82,7 @@ namespace AlneTro.Bussiness
                 msg = ErrorMsg.E2002("调用失败:" + result);
                 return false;
             }
-            return trueOrFalse;
+            return blnRes;
         }
         #endregion
 
@@ -100,8 +100,8 @@ namespace AlneTro.Bussiness
             string error_msg = string.Empty;
             res = null;
             InterfaceParam item = null;
-            bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
-            if (!trueOrFalse)
+            bool blnRes = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
+            if (!blnRes)
             {
                 msg = ErrorMsg.E2002(error_msg);
                 return false;
@@ -134,7 +134,7 @@ namespace AlneTro.Bussiness
             string url = item.Url + "/query";
             if (NetUtils.PostTrans_Json(url, message, ref result))
             {
-                trueOrFalse = true;
+                blnRes = true;
                 res = JsonHelper.FromJson<R_QUERY>(result);
             }
             else
@@ -142,7 +142,7 @@ namespace AlneTro.Bussiness
                 msg = ErrorMsg.E2002("调用失败:" + result);
                 return false;
             }
-            return trueOrFalse;
+            return blnRes;
         }
         #endregion
 
@@ -160,8 +160,8 @@ namespace AlneTro.Bussiness
             string error_msg = string.Empty;
             res = null;
             InterfaceParam item = null;
-            bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
-            if (!trueOrFalse)
+            bool blnRes = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
+            if (!blnRes)
             {
                 msg = ErrorMsg.E2002(error_msg);
                 return false;
@@ -200,7 +200,7 @@ namespace AlneTro.Bussiness
             string url = item.Url + "/refund";
             if (NetUtils.PostTrans_Json(url, message, ref result))
             {
-                trueOrFalse = true;
+                blnRes = true;
                 res = JsonHelper.FromJson<R_REFUND>(result);
             }
             else
@@ -208,7 +208,7 @@ namespace AlneTro.Bussiness
                 msg = ErrorMsg.E2002("调用失败:" + result);
                 return false;
             }
-            return trueOrFalse;
+            return blnRes;
         }
         #endregion
 
@@ -226,8 +226,8 @@ namespace AlneTro.Bussiness
             string error_msg = string.Empty;
             res = null;
             InterfaceParam item = null;
-            bool trueOrFalse = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
-            if (!trueOrFalse)
+            bool blnRes = PosDBProc.GetInterfaceParam(req.interfaceId, out item, out error_msg);
+            if (!blnRes)
             {
                 msg = ErrorMsg.E2002(error_msg);
                 return false;
@@ -258,7 +258,7 @@ namespace AlneTro.Bussiness
             string url = item.Url + "/refundquery";
             if (NetUtils.PostTrans_Json(url, message, ref result))
             {
-                trueOrFalse = true;
+                blnRes = true;
                 res = JsonHelper.FromJson<R_REFUNDQUERY>(result);
             }
             else
@@ -266,7 +266,7 @@ namespace AlneTro.Bussiness
                 msg = ErrorMsg.E2002("调用失败:" + result);
                 return false;
             }
-            return trueOrFalse;
+            return blnRes;
         }
         #endregion
     }
