@@ -48,8 +48,8 @@ namespace AlneTro.Data
             set { trade_type = value; }
         }
         /// <summary>
-        /// Read with the same 0 to 3 meanings as TradeStatus, so a 2 or 3 here is not a final
-        /// failure and calls for another query.
+        /// MakeResponse reads 1 as success, 2 as a failed refund and 3 as closed, as for the other
+        /// replies, not by the meanings listed below.
         /// </summary>
         private int refund_status;
         /// <summary>

@@ -6,8 +6,7 @@ namespace AlneTro.InnerData
     public enum TradeStatus
     {
         /// <summary>
-        /// Numbered 0 to 3 in order; the gateway's status codes use the same numbers, so don't
-        /// reorder these or insert new ones before the end.
+        /// Numbered 0 to 3 in order; don't reorder these or insert new ones before the end.
         /// </summary>
         TS_FAILED = 0,  //失败
 
